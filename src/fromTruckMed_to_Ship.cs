@@ -189,7 +189,7 @@ public class fromTruckMed_to_Ship : MonoBehaviour
 	{
 		MAIN_PLAYER.GetComponent<Rigidbody>().isKinematic = true;
 		MAIN_PLAYER.transform.position = Vector3.up*1000;
-		Invoke("DISS1", .1f);
+		Invoke("dest", .1f);
 		GameObject.Find("level8").transform.FindChild("script_2").gameObject.GetComponent<level_ship_start>().whenISAYfunction();
 	}
 }

@@ -19,10 +19,9 @@ public class level_MOD : MonoBehaviour {
         // checkpoint.
         positionINIT = MAIN_PLAYER.transform.position;
         rotationINIT = MAIN_PLAYER.transform.rotation;
-        init_level();
-        // Runs after init_level, so with levelConditions 5 the particle marker stays at the
-        // dummy's first position, not the idm1 position.
+        // Runs before init_level, so with levelConditions 5 the particle marker stands under idm1.
         level5();
+        init_level();
     }
 
     void level5()
