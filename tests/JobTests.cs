@@ -65,17 +65,24 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Countdown_shows_the_time_left_and_ends_the_level_when_it_runs_out()
+	public void Countdown_shows_the_time_left_stops_with_time_and_ends_the_level_once()
 	{
 		var S = Level(3, Vehicle("LARGE_TRUCK", Vector3.zero));
 		var clock = Find("0_GAME_CONTROLLER").GetComponent<timeManager>();
 		clock.LevelTime = 2.5f;
 		Host.Frames(1);
 		Assert.Equal("00:02", clock.timer.text);
+		Time.timeScale = 0;
+		Host.Seconds(3);
+		Assert.Equal(2.48f, clock.LevelTime, 3);
+		Time.timeScale = 1;
 		Host.Seconds(1.6f);
 		Assert.True(S.GAME_OVER.activeSelf);
 		Assert.True(GameManager.Instance.gameover);
 		Assert.False(GameManager.Instance.win);
+		S.GAME_OVER.SetActive(false);
+		Host.Seconds(1);
+		Assert.False(S.GAME_OVER.activeSelf);
 	}
 
 	[Fact]
@@ -141,38 +148,47 @@ public class JobTests : GameTest
 			Drive(truck, dummy[i], 2.7f);
 			Assert.True(dummy[i].activeSelf);
 			Assert.Equal(new Vector3(0, 0, -10), truck.transform.position);
+			Assert.Equal(i < 2, marker.GetComponent<ParticleSystem>().isPlaying);
 		}
 		Assert.Equal(new Vector3(10, -2, 10), marker.transform.position);
 		Assert.True(GameManager.Instance.win);
 	}
 
 	[Fact]
-	public void ShipLeg_ends_near_its_marker_with_the_medium_truck_at_the_dock()
+	public void ShipLegs_end_near_their_marker_with_the_medium_truck_at_the_dock()
 	{
-		var ship = Vehicle("SHIP", Vector3.zero);
-		var S = Level(4, Vehicle("MEDIUM_TRUCK", new Vector3(0, 0, -50)));
-		Make("SHIP_DM");
-		var dock = Make("SHIP_ISLAND", null, new Vector3(30, 0, 30));
-		var city = Make("MEDIUM_TRUCK_CITY", null, new Vector3(40, 0, 40));
-		var marker = Make("marker", null, new Vector3(0, 0, 500));
-		var parked = Make("parked", null, new Vector3(60, 0, 60));
-		Make("thePart", null, Vector3.zero, new ParticleSystem());
-		Make("thePart1", null, Vector3.zero, new ParticleSystem());
-		var SCRI = Make("script_", null, Vector3.zero, new level_22 { dummy = new[] { parked }, barb = new bool[1], total_vehicles = 1 });
-		Make("leg", null, Vector3.zero, new level_ship_start { particles = marker, SCRI = SCRI, when = true, part1_ = true });
-		Host.Frames(1);
-		Assert.Same(ship, S.MAIN_PLAYER);
-		Assert.True(S.SHIP_STEER.activeSelf);
-		ship.transform.position = new Vector3(0, 0, 480);
-		Host.Frames(1);
-		Assert.True(S.FADE.activeSelf);
-		Host.Seconds(1.2f);
-		Assert.Equal("MEDIUM_TRUCK", S.MAIN_PLAYER.name);
-		Assert.Equal(city.transform.position, S.MAIN_PLAYER.transform.position);
-		Assert.Equal(dock.transform.position, Find("SHIP_DM").transform.position);
-		Assert.Equal(new Vector3(60, -2, 60), Find("thePart").transform.position);
-		Assert.True(S.LAND_STEER.activeSelf);
-		Assert.Null(Find("leg"));
+		foreach (bool level_6 in new[] { false, true })
+		{
+			Host.Reset();
+			var ship = Make("SHIP", null, Vector3.zero, new Rigidbody(), new RCCCarCameraConfig());
+			Make("ARROW__", Make("MY_VEHICLE_COMPONENTS", ship), Vector3.zero, new ArrowLookAt());
+			var S = Level(4, Vehicle("MEDIUM_TRUCK", new Vector3(0, 0, -50)));
+			Make("SHIP_DM");
+			var dock = Make("SHIP_ISLAND", null, new Vector3(30, 0, 30));
+			var city = Make("MEDIUM_TRUCK_CITY", null, new Vector3(40, 0, 40));
+			var marker = Make("marker", null, new Vector3(0, 0, 500));
+			var parked = Make("parked", null, new Vector3(60, 0, 60));
+			Make("thePart", null, Vector3.zero, new ParticleSystem());
+			Make("thePart1", null, Vector3.zero, new ParticleSystem());
+			var SCRI = Make("script_", null, Vector3.zero, new level_22 { dummy = new[] { parked }, barb = new bool[1], total_vehicles = 1 });
+			if (level_6)
+				Make("leg", null, Vector3.zero, new level_6 { particles = marker, SCRI = SCRI });
+			else
+				Make("leg", null, Vector3.zero, new level_ship_start { particles = marker, SCRI = SCRI, when = true, part1_ = true });
+			Host.Frames(1);
+			Assert.Same(ship, S.MAIN_PLAYER);
+			ship.transform.position = new Vector3(0, 0, 480);
+			Host.Frames(1);
+			if (!level_6)
+				Assert.True(S.FADE.activeSelf);
+			Host.Seconds(1.2f);
+			Assert.Equal("MEDIUM_TRUCK", S.MAIN_PLAYER.name);
+			Assert.Equal(city.transform.position, S.MAIN_PLAYER.transform.position);
+			Assert.Equal(dock.transform.position, Find("SHIP_DM").transform.position);
+			Assert.Equal(new Vector3(60, -2, 60), Find("thePart").transform.position);
+			Assert.True(S.LAND_STEER.activeSelf);
+			Assert.Null(Find("leg"));
+		}
 	}
 
 	[Fact]

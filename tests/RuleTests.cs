@@ -64,24 +64,6 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void Countdown_ends_the_level_once_and_stops_with_time()
-	{
-		var S = Level(3, Vehicle("LARGE_TRUCK", Vector3.zero));
-		var clock = Find("0_GAME_CONTROLLER").GetComponent<timeManager>();
-		clock.LevelTime = 2.5f;
-		Host.Frames(1);
-		Time.timeScale = 0;
-		Host.Seconds(3);
-		Assert.Equal(2.48f, clock.LevelTime, 3);
-		Time.timeScale = 1;
-		Host.Seconds(1.6f);
-		Assert.True(S.GAME_OVER.activeSelf);
-		S.GAME_OVER.SetActive(false);
-		Host.Seconds(1);
-		Assert.False(S.GAME_OVER.activeSelf);
-	}
-
-	[Fact]
 	public void EndPoint_ignores_an_unnamed_vehicle_and_in_level_7_hands_over_once_then_passes()
 	{
 		var S = Level(7, Vehicle("JEEP", new Vector3(50, 0, 0)));
@@ -219,6 +201,86 @@ public class RuleTests : GameTest
 			Assert.Equal(level == 6 ? dock.transform.position : Vector3.zero, S.MAIN_PLAYER.transform.position);
 			Assert.Equal(level == 6, S.SHIP_STEER.activeSelf);
 		}
+	}
+
+	[Fact]
+	public void Level_7_goals_move_the_truck_then_swap_to_the_excavator_then_pass()
+	{
+		var truck = Vehicle("LARGE_TRUCK", Vector3.zero);
+		var S = Level(7, truck);
+		Make("newModel_Trailer_x", truck);
+		S.orange = Make("orange");
+		S.DMT = Hidden("DMT");
+		var excavator = Vehicle("VEH_EXA", new Vector3(0, 0, -40));
+		GameObject part1 = Make("part1"), part2 = Make("part2");
+		Make("0A", null, Vector3.zero, new S_levels_ease { inTruck_part1 = part1, inTruck_part2 = part2 });
+		var goal = Make("particles_truck", null, new Vector3(0, 0, 10), new trigger_in_pink { perform_no = 1 });
+		var last = Make("goal", null, new Vector3(0, 0, 90), new trigger_in_pink { perform_no = 1 });
+		Make("T5", null, new Vector3(0, 0, 50));
+		Make("L7_2", null, new Vector3(0, 0, 60));
+		Make("T1", null, new Vector3(0, 0, 70));
+		var load = Make("load");
+		load.tag = "pink";
+		Host.Frames(1);
+		Touch(goal, load);
+		Assert.True(S.FADE.activeSelf);
+		Host.Seconds(1);
+		Assert.Equal(new Vector3(0, 0, 50), truck.transform.position);
+		Assert.Equal(new Vector3(0, 0, 60), goal.transform.position);
+		Assert.Same(truck.transform, S.orange.transform.parent);
+		Touch(goal, load);
+		Host.Seconds(1);
+		Assert.Null(Find("LARGE_TRUCK"));
+		Assert.Null(Find("particles_truck"));
+		Assert.Same(excavator, S.MAIN_PLAYER);
+		Assert.Equal(new Vector3(0, 0, 70), excavator.transform.position);
+		Assert.True(part1.activeSelf && !part2.activeSelf && S.DMT.activeSelf);
+		Touch(last, Make("exa_d"));
+		Assert.False(part1.activeSelf);
+		Assert.True(GameManager.Instance.win);
+	}
+
+	[Fact]
+	public void Level_8_crane_takes_over_from_the_truck_then_hands_back_to_the_ship()
+	{
+		var truck = Vehicle("MEDIUM_TRUCK", Vector3.zero);
+		var S = Level(8, truck);
+		S.orange = Make("orange", truck);
+		S.crn = new crane_holder { ship_parts = Make("ship_parts") };
+		var ship = Vehicle("SHIP", new Vector3(0, 0, 1000));
+		var A = Make("0A", null, Vector3.zero, new S_levels_ease { inTruck_part1 = Make("part1"), inTruck_part2 = Make("part2") });
+		var pick = Make("particles_to_pick", A, Vector3.zero, new trigger_in_pink());
+		pick.SetActive(false);
+		var goal = Make("goal", null, Vector3.zero, new trigger_in_pink { perform_no = 81 });
+		var crane = Make("Crane_Upper_Rig");
+		Make("crane_rot_l41");
+		var deck = Make("ship_vehicles");
+		var put = Make("particles_to_put_sh1", deck, Vector3.zero, new trigger_in_pink { perform_no = 91 });
+		var excavator = Hidden("Excevator1", deck);
+		put.SetActive(false);
+		var mad = Make("mad");
+		Make("c81_hook");
+		Make("Rope End", null, Vector3.zero, new Rigidbody());
+		Make("S1", null, new Vector3(0, 0, 300));
+		Make("sh_p6");
+		var load = Make("load");
+		load.tag = "pink";
+		Host.Frames(1);
+		Touch(goal, load);
+		Host.Seconds(1);
+		Assert.Null(Find("MEDIUM_TRUCK"));
+		Assert.NotNull(Find("orange"));
+		Assert.True(S.controls_4.activeSelf && !S.CONTROLS.activeSelf);
+		Assert.Same(crane.transform, Find("RCCMainCamera").GetComponent<RCCCarCamera>().playerCar);
+		Assert.Equal(881, pick.GetComponent<trigger_in_pink>().perform_no);
+		Touch(pick, mad);
+		Assert.True(put.activeSelf);
+		Touch(put, mad);
+		Assert.True(excavator.activeSelf);
+		Host.Seconds(2.6f);
+		Assert.Same(ship, S.MAIN_PLAYER);
+		Assert.Equal(new Vector3(0, 0, 300), ship.transform.position);
+		Assert.True(!S.controls_4.activeSelf && S.CONTROLS.activeSelf && S.SHIP_STEER.activeSelf);
 	}
 
 	[Fact]
