@@ -129,7 +129,7 @@ public static class Program
 		foreach (var point in GameObject.Find("level1").transform.FindChild("script_").GetComponent<level_22>().dummy)
 		{
 			Drive(S.MAIN_PLAYER, point, 3);
-			Say(point.name + " reached: " + point.name + " shown " + point.activeSelf + ", marker at " + GameObject.Find("thePart").transform.position);
+			Say(point.name + " reached: its vehicle shown " + point.activeSelf + ", marker at " + GameObject.Find("thePart").transform.position);
 		}
 		Say((GameManager.Instance.win ? "level passed" : "level not passed") + ", \"Level\" unlocked up to " + PlayerPrefs.GetInt("Level"));
 		return GameManager.Instance.win ? 0 : 1;
