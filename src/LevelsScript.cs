@@ -38,6 +38,7 @@ public class LevelsScript : MonoBehaviour
 		// Levels above the stored unlock count are ignored.
 		if (!btnPress && num <= PlayerPrefs.GetInt("Level"))
 		{
+			btnPress = true;
 			PlayerPrefs.SetInt("levelConditions", num);
 			TsAdsManager.ShowAdmobInterstitial();
 			iTween.RotateTo(GameObject.Find("Loading"), iTween.Hash("y", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
@@ -79,7 +80,7 @@ public class LevelsScript : MonoBehaviour
 		{
 			g = GameObject.Find("lve" + i);
 			defPos = GameObject.Find("l" + i).transform.position;
-			iTween.MoveTo(g, iTween.Hash("position", defPos, "time ", 0.1f, "delay", delay, "easetype ", iTween.EaseType.easeOutElastic));
+			iTween.MoveTo(g, iTween.Hash("position", defPos, "time", 0.1f, "delay", delay, "easetype", iTween.EaseType.easeOutElastic));
 			delay += 0.1f;
 		}
 		

@@ -55,7 +55,7 @@ public class fromTruckMed_to_Ship : MonoBehaviour
 	void START_GAME()
 	{
 		Vector3 pos = dummy_inTruck[index].transform.position;
-		Quaternion rot = dummy_inTruck[index].transform.rotation;
+		Vector3 rot = dummy_inTruck[index].transform.rotation.eulerAngles;
 		Destroy(dummy_inTruck[index]);
 		
 		pos.y += 0.2f;
@@ -63,7 +63,7 @@ public class fromTruckMed_to_Ship : MonoBehaviour
 		rot.y -= 180f;
 		rot.z = 0f;
 
-		MAIN_PLAYER.transform.rotation = rot;
+		MAIN_PLAYER.transform.rotation = Quaternion.Euler(rot);
         Debug.Log(rot);
 		arrow_find(dummy[index]);
 	}

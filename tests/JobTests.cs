@@ -40,10 +40,11 @@ public class JobTests : GameTest
 		var bar = Find("loadingBar1").GetComponent<tk2dClippedSprite>();
 		var loading = Find("Loading").transform;
 		Find("levels").SendMessage("btnPlay", 2);
+		Find("levels").SendMessage("btnPlay", 2);
 		Host.Seconds(1.3f);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("levelConditions"));
-		Assert.Contains("TsAdsManager: interstitial asked for", log.ToString());
+		Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("TsAdsManager: interstitial asked for"));
 		Assert.Equal(1, (loading.rotation * Vector3.forward).z, 3);
 		Assert.True(bar.ClipRect.width > 0);
 	}

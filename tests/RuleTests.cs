@@ -136,9 +136,11 @@ public class RuleTests : GameTest
 			Make("script_2", Make("level8", S.PART_LEVELS[7]), Vector3.zero, new level_ship_start { particles = Make("marker", null, new Vector3(0, 0, 900)) });
 			var spot = Make("spot", null, new Vector3(0, 0, 20));
 			var slot = Make("slot", null, new Vector3(0, 0, 5));
+			slot.transform.rotation = Quaternion.Euler(0, 90, 0);
 			Make("stage", null, Vector3.zero, new fromTruckMed_to_Ship { WHEN_ON = true, MAIN_PLAYER = truck, dummy = new[] { spot }, dummy_inTruck = new[] { slot }, barb = new bool[1], total_vehicles = 1 });
 			Host.Frames(1);
 			Assert.Equal(new Vector3(0, 0.2f, 5), truck.transform.position);
+			Assert.Equal(-1, (truck.transform.rotation * Vector3.forward).x, 3);
 			Drive(truck, spot, 1.3f);
 			Assert.True(spot.activeSelf);
 			Assert.Equal(level == 3, GameManager.Instance.win);
