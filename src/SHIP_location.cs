@@ -201,7 +201,7 @@ public class SHIP_location : MonoBehaviour {
 		GameObject.Find("Model_Truck Parked").transform.rotation = GameObject.Find("Model_Truck_around_factory").transform.rotation;
 		
 		
-		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		
@@ -218,7 +218,7 @@ public class SHIP_location : MonoBehaviour {
 	{
 		GameObject.Find("level1").transform.FindChild("script_").gameObject.SetActive(true);
 		
-		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();

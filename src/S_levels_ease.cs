@@ -316,8 +316,7 @@ public class S_levels_ease : MonoBehaviour {
 			GameObject.Find("c41_hook").transform.parent = GameObject.Find("mad").transform;
 			GameObject.Find("c41_hook").transform.localPosition = Vector3.zero;
 			picked_up_from_crane();
-			var s=GameObject.Find("ship_vehicles").transform.FindChild("particles_to_put_sh1").gameObject; 
-			s.SetActive(true);
+			GameObject.Find("ship_vehicles").transform.FindChild("particles_to_put_sh1").gameObject.SetActive(true);
 			drow(328f, 8f);
 			
 		}
@@ -347,8 +346,7 @@ public class S_levels_ease : MonoBehaviour {
 			GameObject.Find("c42_hook").transform.parent = GameObject.Find("mad").transform;
 			GameObject.Find("c42_hook").transform.localPosition = Vector3.zero;
 			picked_up_from_crane();
-			var s=GameObject.Find("ship_vehicles").transform.FindChild("particles_to_put_sh2").gameObject; 
-			s.SetActive(true);
+			GameObject.Find("ship_vehicles").transform.FindChild("particles_to_put_sh2").gameObject.SetActive(true);
 		}
 		if (i == 92)
 		{

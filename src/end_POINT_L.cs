@@ -133,7 +133,7 @@ public class end_POINT_L : MonoBehaviour {
 		GameObject.Find("Model_Truck Parked").transform.rotation = GameObject.Find("Model_Truck_around_factory").transform.rotation;
 		
 		
-		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		
@@ -152,7 +152,7 @@ public class end_POINT_L : MonoBehaviour {
 	{
 		GameObject.Find("level1").transform.FindChild("script_").gameObject.SetActive(true);
 		
-		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+		MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();

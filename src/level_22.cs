@@ -157,7 +157,7 @@ public class level_22 : MonoBehaviour {
 		// the new vehicle.
 		Destroy(GameObject.Find("MEDIUM_TRUCK"));
 		
-		MAIN_PLAYER = GameObject.Find("LARGE_TRUCK").gameObject;
+		MAIN_PLAYER = GameObject.Find("LARGE_TRUCK");
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();

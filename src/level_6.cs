@@ -19,9 +19,7 @@ public class level_6 : MonoBehaviour {
     {
         MAIN_PLAYER = GameObject.Find("SHIP");
 
-        GameObject arrow = GameObject.Find("SHIP").transform.FindChild("MY_VEHICLE_COMPONENTS").gameObject;
-        arrow = arrow.transform.FindChild("ARROW__").gameObject;
-        arrow.GetComponent<ArrowLookAt>().point = particles;
+        GameObject.Find("SHIP").transform.FindChild("MY_VEHICLE_COMPONENTS").FindChild("ARROW__").GetComponent<ArrowLookAt>().point = particles;
 
         GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
         GameObject.Find("MEDIUM_TRUCK").GetComponent<Rigidbody>().isKinematic = true;

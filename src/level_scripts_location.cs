@@ -164,7 +164,7 @@ public class level_scripts_location : MonoBehaviour {
 
         GameObject.Find("Model_Truck Parked").transform.position = GameObject.Find("Model_Truck_around_factory").transform.position;
         GameObject.Find("Model_Truck Parked").transform.rotation = GameObject.Find("Model_Truck_around_factory").transform.rotation;
-        MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+        MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
         GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
         GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();
 
@@ -191,7 +191,7 @@ public class level_scripts_location : MonoBehaviour {
         // does not return inactive objects.
         GameObject.Find("level1").transform.FindChild("script_").gameObject.SetActive(true);
 
-        MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK").gameObject;
+        MAIN_PLAYER = GameObject.Find("MEDIUM_TRUCK");
         GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
         GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();
 

@@ -27,7 +27,7 @@ public class level_ship_start : MonoBehaviour
 	
 	public void whenISAYfunction()
 	{
-		MAIN_PLAYER = GameObject.Find("SHIP").gameObject;
+		MAIN_PLAYER = GameObject.Find("SHIP");
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER = MAIN_PLAYER;
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().All_level_cam();
 		MAIN_PLAYER.GetComponent<Rigidbody>().isKinematic = false;

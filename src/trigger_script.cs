@@ -24,8 +24,7 @@ public class trigger_script : MonoBehaviour {
                     print("Hitted : " + transform.name);
                     print("by TRI ship : " + other.transform.name);
                     once = true;
-                    dec temp_dec = new dec();
-                    temp_dec.ship_crash(other.gameObject.name, other.gameObject.tag, gameObject);
+                    new dec().ship_crash(other.gameObject.name, other.gameObject.tag, gameObject);
                 }
             }
 
@@ -41,8 +40,7 @@ public class trigger_script : MonoBehaviour {
                 {
                     print(other.transform.name);
                     once = true;
-                    dec temp_dec = new dec();
-                    temp_dec.DROWN_LAND_VEHICLE(other.gameObject.name, other.gameObject.tag, gameObject);
+                    new dec().DROWN_LAND_VEHICLE(other.gameObject.name, other.gameObject.tag, gameObject);
                     GameObject.Find("Textdr").GetComponent<tk2dSprite>().spriteId = 0;
                     // AZ runs one second later.
                     Invoke("AZ", 1);
