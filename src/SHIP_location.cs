@@ -191,7 +191,7 @@ public class SHIP_location : MonoBehaviour {
 	}
 	
 	
-	void ACTIVE_BIKE()
+	void ACTIVE_MEDIUM_TRUCK_L7()
 	{
 		GameObject.Find("LARGE_TRUCK").transform.position = Vector3.up*1000.0f;
 		
@@ -214,7 +214,7 @@ public class SHIP_location : MonoBehaviour {
 		
 	}
 	
-	void a()
+	void ACTIVE_MEDIUM_TRUCK_L1()
 	{
 		GameObject.Find("level1").transform.FindChild("script_").gameObject.SetActive(true);
 		

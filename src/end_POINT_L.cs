@@ -76,7 +76,7 @@ public class end_POINT_L : MonoBehaviour {
 		{
 			GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().start_fading();
 			
-			Invoke("a",1.0f);
+			Invoke("ACTIVE_MEDIUM_TRUCK_L1",1.0f);
 		}
 		else if(PlayerPrefs.GetInt("levelConditions")==7 && GameManager.Instance.L7_CONTINUE==false)
 		{
@@ -86,10 +86,10 @@ public class end_POINT_L : MonoBehaviour {
 			
 			GameObject.Find("level7").transform.FindChild("script_").gameObject.SetActive(true);
 			
-			// Both are invoked at the same moment; ACTIVE_BIKE still runs on the deactivated
-			// object because Invoke does not depend on the object being active.
+			// Both are invoked at the same moment; ACTIVE_MEDIUM_TRUCK_L7 still runs on the
+			// deactivated object because Invoke does not depend on the object being active.
 			Invoke("DISS1",1.0f);
-			Invoke("ACTIVE_BIKE",1.0f);
+			Invoke("ACTIVE_MEDIUM_TRUCK_L7",1.0f);
 			
 		}
 		else
@@ -121,7 +121,7 @@ public class end_POINT_L : MonoBehaviour {
 		this.gameObject.SetActive(false);
 	}
 	
-	void ACTIVE_BIKE()
+	void ACTIVE_MEDIUM_TRUCK_L7()
 	{
 		// The large truck is parked far above the scene and frozen rather than destroyed, so it
 		// can still be found by name later.
@@ -148,7 +148,7 @@ public class end_POINT_L : MonoBehaviour {
 		
 	}
 	
-	void a()
+	void ACTIVE_MEDIUM_TRUCK_L1()
 	{
 		GameObject.Find("level1").transform.FindChild("script_").gameObject.SetActive(true);
 		

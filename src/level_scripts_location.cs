@@ -116,7 +116,7 @@ public class level_scripts_location : MonoBehaviour {
         if (PlayerPrefs.GetInt("levelConditions") == 1)
         {
             GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().start_fading();
-            Invoke("a", 1f);
+            Invoke("ACTIVE_MEDIUM_TRUCK_L1", 1f);
    
         }
         else if (PlayerPrefs.GetInt("levelConditions") == 7 && !GameManager.Instance.L7_CONTINUE)
@@ -126,7 +126,7 @@ public class level_scripts_location : MonoBehaviour {
             GameObject.Find("level7").transform.FindChild("script_").gameObject.SetActive(true);
             Invoke("DISS1", 1f);
            
-            Invoke("ACTIVE_BIKE", 1f);
+            Invoke("ACTIVE_MEDIUM_TRUCK_L7", 1f);
         }
         else if (PlayerPrefs.GetInt("levelConditions") != 8)
         {
@@ -154,11 +154,11 @@ public class level_scripts_location : MonoBehaviour {
 
     }
 
-    void ACTIVE_BIKE()
+    void ACTIVE_MEDIUM_TRUCK_L7()
     {
 
         // The large truck is parked far above the scene and frozen instead of destroyed, unlike
-        // a(), which destroys it.
+        // ACTIVE_MEDIUM_TRUCK_L1, which destroys it.
         GameObject.Find("LARGE_TRUCK").transform.position = Vector3.up * 1000;
         GameObject.Find("LARGE_TRUCK").GetComponent<Rigidbody>().isKinematic = true;
 
@@ -183,7 +183,7 @@ public class level_scripts_location : MonoBehaviour {
     }
 
 
-    void a()
+    void ACTIVE_MEDIUM_TRUCK_L1()
     {
 
 
