@@ -47,9 +47,9 @@ public class SHIP_islands : MonoBehaviour {
 	public GameObject MAIN_PLAYER;
 	public GameObject particles;
 	
-	float value;
+	float radius;
 	
-	bool del1=false;
+	bool ready=false;
 	
 	
 	public int max_locates;
@@ -156,20 +156,20 @@ public class SHIP_islands : MonoBehaviour {
 	
 	void ST0()
 	{
-		del1=false;
+		ready=false;
 		
 		check = false;
 		
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "LARGE_TRUCK")
-			value =4.5f;
+			radius =4.5f;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "JEEP")
-			value =2;
+			radius =2;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "SHIP")
-			value =16;
+			radius =16;
 		
 		MAIN_PLAYER = GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER;
 		
-		del1=true;
+		ready=true;
 		
 	}
 	
@@ -216,16 +216,16 @@ public class SHIP_islands : MonoBehaviour {
 		
 		// Counts frames, not time, so the check runs every 333 frames whatever the frame rate. A
 		// long session could overflow the counter.
-		if(counter_M%333==0 && del1)
+		if(counter_M%333==0 && ready)
 		MOVE_CHECK();
 		
 		// index counts up to max_locates; if max_locates is 0 the level never ends.
-		if(!check && del1 && index<max_locates)
+		if(!check && ready && index<max_locates)
 		{
 			// Distance is taken to the particles marker, not to gms, so particles must be set.
 			distance = Vector3.Distance (MAIN_PLAYER.transform.position, particles.transform.position);
 			
-			if(distance <value)
+			if(distance <radius)
 			{
 				if(index+1==max_locates)
 				{

@@ -20,8 +20,8 @@ public class SHIP_location : MonoBehaviour {
 	public GameObject MAIN_PLAYER;
 	public GameObject particles;
 	
-	float value;
-	bool del1=false;
+	float radius;
+	bool ready=false;
 	
 	
 	public void Start ()
@@ -71,22 +71,22 @@ public class SHIP_location : MonoBehaviour {
 	
 	void ST0()
 	{
-		del1=false;
+		ready=false;
 		
 		check = false;
 		
 		// Sets the radius to 4.5 for LARGE_TRUCK, 2 for JEEP and 16 for SHIP. Any other name
 		// leaves the radius at 0, so no point can ever be reached.
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "LARGE_TRUCK")
-			value =4.5f;
+			radius =4.5f;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "JEEP")
-			value =2;
+			radius =2;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "SHIP")
-			value =16;
+			radius =16;
 		
 		MAIN_PLAYER = GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER;
 		
-		del1=true;
+		ready=true;
 		
 	}
 	
@@ -94,11 +94,11 @@ public class SHIP_location : MonoBehaviour {
 	void Update ()
 	{
 		// check stops repeat finishes; index<size_t keeps gms[index] in range.
-		if(!check && del1 && index<size_t)
+		if(!check && ready && index<size_t)
 		{
 			distance = Vector3.Distance (MAIN_PLAYER.transform.position, gms[index].transform.position);
 			
-			if(distance <value)
+			if(distance <radius)
 			{
 				// The last point finishes the level; any earlier point just advances the marker.
 				if(index+1==size_t)

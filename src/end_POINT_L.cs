@@ -11,45 +11,45 @@ public class end_POINT_L : MonoBehaviour {
 	public GameObject MAIN_PLAYER;
 	public GameObject particles;
 	
-	float value;
-	bool del1=false;
+	float radius;
+	bool ready=false;
 	
 	
 	public void Start ()
 	{
-		// Delay lets the controller's MAIN_PLAYER be settled before it is read. del1 keeps Update
+		// Delay lets the controller's MAIN_PLAYER be settled before it is read. ready keeps Update
 		// idle until ST0 has run.
 		Invoke("ST0",0.5f);
 	}
 	
 	void ST0()
 	{
-		del1=false;
+		ready=false;
 		
 		check = false;
 		
 		// The radius is 4.5 for LARGE_TRUCK, 2 for MEDIUM_TRUCK and 16 for SHIP. Any other name
 		// keeps the previous value, which starts at 0, so the point can never be reached.
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "LARGE_TRUCK")
-			value =4.5f;
+			radius =4.5f;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "MEDIUM_TRUCK")
-			value =2;
+			radius =2;
 		if(GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "SHIP")
-			value =16;
+			radius =16;
 		
 		MAIN_PLAYER = GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER;
 		
-		del1=true;
+		ready=true;
 		
 	}
 	
 	void Update ()
 	{
-		if(!check && del1)
+		if(!check && ready)
 		{
 			distance = Vector3.Distance (MAIN_PLAYER.transform.position, gameObject.transform.position);
 			
-			if(distance <value)
+			if(distance <radius)
 			{
 				check =true;
 				MAIN_PLAYER.GetComponent<Rigidbody>().isKinematic=true;

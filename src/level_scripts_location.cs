@@ -14,8 +14,8 @@ public class level_scripts_location : MonoBehaviour {
 
 
     public GameObject particles;
-    float value;
-    bool del1;
+    float radius;
+    bool ready;
 
     public void Start()
     {
@@ -40,38 +40,38 @@ public class level_scripts_location : MonoBehaviour {
 
     void ST0()
     {
-        del1 = false;
+        ready = false;
         check = false;
         // The trigger radius depends on the current vehicle: 4.5 for LARGE_TRUCK, 2 for JEEP, 16
-        // for SHIP. Any other name leaves value at 0, so no checkpoint can be reached.
+        // for SHIP. Any other name leaves radius at 0, so no checkpoint can be reached.
         if (GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "LARGE_TRUCK")
         {
-            value = 4.5f;
+            radius = 4.5f;
         }
         if (GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "JEEP")
         {
-            value = 2f;
+            radius = 2f;
         }
         if (GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER.transform.name == "SHIP")
         {
-            value = 16f;
+            radius = 16f;
         }
         MAIN_PLAYER = GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().MAIN_PLAYER;
-        // Set last, so Update starts checking only after value and MAIN_PLAYER are ready, about
+        // Set last, so Update starts checking only after radius and MAIN_PLAYER are ready, about
         // 0.5 s after Start.
-        del1 = true;
+        ready = true;
     }
 
     void Update()
     {
-        if (!check && del1)
+        if (!check && ready)
         {
             // Checkpoints must be reached in order; only gms[index] is tested. Once index reaches
             // size_t, the else branch finishes the route.
             if (index < size_t && !bools[index])
             {
                 distance = Vector3.Distance(MAIN_PLAYER.transform.position, gms[index].transform.position);
-                if (distance < value)
+                if (distance < radius)
                 {
                     FINISH_short();
                 }

@@ -13,10 +13,10 @@ public class level_ship_start : MonoBehaviour
 	public GameObject SCRI;
 	public bool when, part1_, part2_;
 	/// <summary>
-	/// dll stays false until whenISAYfunction has run, so Update never reads MAIN_PLAYER before it
+	/// ready stays false until whenISAYfunction has run, so Update never reads MAIN_PLAYER before it
 	/// is set.
 	/// </summary>
-	bool dll;
+	bool ready;
 	void Start ()
 	{
 		if (when)
@@ -51,12 +51,12 @@ public class level_ship_start : MonoBehaviour
 		GameObject.Find("SHIP_DM").transform.position = Vector3.up * 1000;
 		
 		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().change_ship_steer();
-		dll = true;
+		ready = true;
 	}
 	
 	void Update ()
 	{
-		if (!check && dll)
+		if (!check && ready)
 		{
 			distance = Vector3.Distance(MAIN_PLAYER.transform.position, particles.transform.position);
 			if (distance < 24)
