@@ -43,11 +43,11 @@ public class LevelsScript : MonoBehaviour
 			TsAdsManager.ShowAdmobInterstitial();
 			iTween.RotateTo(GameObject.Find("Loading"), iTween.Hash("y", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
 			
-			StartCoroutine(sim1());
+			StartCoroutine(LOAD_LEVEL());
 		}
 	}
 	
-	IEnumerator sim1()
+	IEnumerator LOAD_LEVEL()
 	{
 		// Waits until the 1 s rotation of Loading has finished.
 		yield return new WaitForSeconds(1.1f);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainMenuEfftecs : MonoBehaviour
 {
 	public GameObject ship;
-	Vector3 poss;
+	Vector3 startPos;
 	/// <summary>
 	/// True while the exit Dialog is up, and it blocks the play, developer-page and rate buttons
 	/// until btnNo.
@@ -11,7 +11,7 @@ public class MainMenuEfftecs : MonoBehaviour
 	bool btnPress;
 	void Start()
 	{
-		poss = ship.transform.position;
+		startPos = ship.transform.position;
 		iTween.MoveTo(GameObject.Find("play"), iTween.Hash("y", -1.92f, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
 		iTween.MoveTo(GameObject.Find("rateUs"), iTween.Hash("y", -1.92f, "time", 1f, "delay", 1f, "easetype", iTween.EaseType.easeOutElastic));
 	}
@@ -26,7 +26,7 @@ public class MainMenuEfftecs : MonoBehaviour
 		// Sends the ship back to its start position once it passes x = -1400, so it loops.
 		if (ship.transform.position.x < -1400)
 		{
-			ship.transform.position = poss;
+			ship.transform.position = startPos;
 		}
 	}
 	

@@ -175,31 +175,31 @@ public class SHIP_islands : MonoBehaviour {
 	
 	void uncheck()
 	{
-		bool abcd = true;
+		bool none_cleared = true;
 		
 		// Clears only the first flag that is set, so the marker moves on to the next set flag. If
 		// none are left set, the marker stays where it is.
-		if(goto_island_0 && abcd)
+		if(goto_island_0 && none_cleared)
 		{
-			abcd = false;
+			none_cleared = false;
 			
 			goto_island_0 = false;
 		}
-		else if(goto_island_1 && abcd)
+		else if(goto_island_1 && none_cleared)
 		{
-			abcd = false;
+			none_cleared = false;
 			
 			goto_island_1 = false;
 		}
-		else if(goto_island_2 && abcd)
+		else if(goto_island_2 && none_cleared)
 		{
-			abcd = false;
+			none_cleared = false;
 			
 			goto_island_2 = false;
 		}
-		else if(goto_island_3 && abcd)
+		else if(goto_island_3 && none_cleared)
 		{
-			abcd = false;
+			none_cleared = false;
 			
 			goto_island_3 = false;
 		}

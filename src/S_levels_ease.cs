@@ -296,7 +296,7 @@ public class S_levels_ease : MonoBehaviour {
 	/// Moves the hint arrow to local (x, y). An existing effect is paused during the move and then
 	/// resumed. The effect is added only the first time, so it is never stacked.
 	/// </summary>
-	void drow(float x,float y){
+	void draw_arrow(float x,float y){
 			// Activated through controls_4 because GameObject.Find can't find it while it is
 			// inactive.
 			GameObject.Find("controls_4").transform.FindChild("darrow").gameObject.SetActive(true);
@@ -317,7 +317,7 @@ public class S_levels_ease : MonoBehaviour {
 			GameObject.Find("c41_hook").transform.localPosition = Vector3.zero;
 			picked_up_from_crane();
 			GameObject.Find("ship_vehicles").transform.FindChild("particles_to_put_sh1").gameObject.SetActive(true);
-			drow(328f, 8f);
+			draw_arrow(328f, 8f);
 			
 		}
 		if (i == 91)
@@ -339,7 +339,7 @@ public class S_levels_ease : MonoBehaviour {
 			GameObject.Find("particles_to_pick").transform.rotation=GameObject.Find("pickit42").transform.rotation;
 			// The pick marker is reused; the new perform_no is set along with its new position.
 			GameObject.Find("particles_to_pick").GetComponent<trigger_in_pink>().perform_no = 42;
-			drow(328f, -138f);
+			draw_arrow(328f, -138f);
 		}
 		if (i == 42)
 		{			

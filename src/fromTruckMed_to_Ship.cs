@@ -67,12 +67,12 @@ public class fromTruckMed_to_Ship : MonoBehaviour
         Debug.Log(rot);
 		arrow_find(dummy[index]);
 	}
-	public void arrow_find(GameObject toFI)
+	public void arrow_find(GameObject target)
 	{
 		Transform g = FindTransform(MAIN_PLAYER.transform, "ARROW__");
 		if (g)
 		{
-			g.gameObject.GetComponent<ArrowLookAt>().point = toFI;
+			g.gameObject.GetComponent<ArrowLookAt>().point = target;
 		}
 	}
 	

@@ -61,8 +61,8 @@ public class level_22 : MonoBehaviour {
 	void init_level()
 	{
 		// Hides every parked vehicle up front; each one is shown only when its point is reached.
-		for(int as1=0;as1<total_vehicles;as1++)
-		dummy[as1].SetActive(false);
+		for(int i=0;i<total_vehicles;i++)
+		dummy[i].SetActive(false);
 		
 		GameObject.Find("thePart").transform.position = new Vector3(dummy[index].transform.position.x,dummy[index].transform.position.y-2.0f,dummy[index].transform.position.z);
 	}

@@ -42,8 +42,8 @@ public class trigger_script : MonoBehaviour {
                     once = true;
                     new dec().DROWN_LAND_VEHICLE(other.gameObject.name, other.gameObject.tag, gameObject);
                     GameObject.Find("Textdr").GetComponent<tk2dSprite>().spriteId = 0;
-                    // AZ runs one second later.
-                    Invoke("AZ", 1);
+                    // STOP_TIME runs one second later.
+                    Invoke("STOP_TIME", 1);
                     
                 }
             }
@@ -51,7 +51,7 @@ public class trigger_script : MonoBehaviour {
         
             }
 
-    void AZ() {
+    void STOP_TIME() {
         // Stops scaled time, physics and deltaTime-driven timers, and pauses all audio.
         Time.timeScale = 0;
         AudioListener.pause = true;
