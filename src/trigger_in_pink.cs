@@ -96,13 +96,13 @@ public class trigger_in_pink : MonoBehaviour {
             if (perform_no == 81)
                     if(other.transform.tag == "pink")
                 {
-                    GameObject.Find("0A").GetComponent<S_levels_ease>().reached_at_point7(81);
+                    GameObject.Find("0A").GetComponent<S_levels_ease>().reached_at_point7(perform_no);
                     Destroy(this.gameObject);
             }
             if (perform_no == 881)
                 if (other.transform.name == "mad")
                 {
-                    GameObject.Find("0A").GetComponent<S_levels_ease>().reached_at_point(881);
+                    GameObject.Find("0A").GetComponent<S_levels_ease>().reached_at_point(perform_no);
                     Destroy(this.gameObject,0.2f);
                 }
             if (perform_no == 91)
